@@ -215,7 +215,9 @@ public class YSTatie{
 					case 1:
 						if(!isEvent){
 							if(cg[i].postion==0){
-								Tatie(cg[i].pass);
+								if(!Tatie(cg[i].pass)){
+									break;
+								}
 								cg[i].postion = tcounter;
 								setParaTatie(cg[i],od.tatie[tcounter-1],tcounter);
 							}
@@ -298,7 +300,7 @@ public class YSTatie{
 		}
 	}
 	
-	private void Tatie(string pass){
+	private bool Tatie(string pass){
 		if(tcounter==od.tatie.Length){
 			AllTouka();
 			tcounter = number;
@@ -312,9 +314,11 @@ public class YSTatie{
 			img[tcounter].sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),Vector2.zero);
 			img[tcounter].color = act;
 			tcounter++;
+			return true;
 		}catch{
 			od.uimesse.text = pass+"：画像がありません。";
 		}
+		return false;
 		
 		
 	}
@@ -330,9 +334,13 @@ public class YSTatie{
 	
 	private void Ibento(string pass){
 		Debug.Log("Ibento");
-		Texture2D tex = (Texture2D)od.sf.readOutImage("/"+od.imagePass+"/"+pass+".jpg");
+		try{
+			Texture2D tex = (Texture2D)od.sf.readOutImage("/"+od.imagePass+"/"+pass+".jpg");
 
-		imgh.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),Vector2.zero);
+			imgh.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),Vector2.zero);
+		}catch{
+			od.uimesse.text = pass+"：画像がありません。";
+		}
 		AllTouka();
 		imgb.color = touka;
 		isEvent = true;

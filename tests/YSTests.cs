@@ -122,10 +122,14 @@ public class YSTests {
 
 	[Fact]
 	public void ErrorsAreShownInTheMessage(){
-		Click("％ありす＝a","％ぜっと＝nofile");
+		Click("％ぜっと＝nofile","％ありす＝a","％ぜっと");
 		Assert.Equal("nofile：画像がありません。",od.uimesse.text);
+		Assert.Equal("2:0.5 0:0.5 0:0.5",Tatie());
+		Assert.Equal(0,ys.getCG("ぜっと").postion);
 		Click("％ありす＝nofile2");
 		Assert.Equal("nofile2：画像がありません。",od.uimesse.text);
+		Click("％いべんと＝noev");
+		Assert.Equal("noev：画像がありません。",od.uimesse.text);
 		Click("％％へや＝nofile3","％たいぷ＝2","％％えんど","％へや");
 		Assert.Equal("nofile3：画像がありません。",od.uimesse.text);
 		Click("％％ぜっと");
