@@ -414,7 +414,7 @@ public class YSTatie{
 		if(str.Equals("2")){
 			AllTouka();
 			number = 1;
-			tcounter = 1;
+			tcounter = number;
 		}
 		else{
 			number = 0;
